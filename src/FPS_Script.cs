@@ -37,7 +37,7 @@ public class FPS_Script : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// Fire is false while a shot is still in progress. The button flag is cleared only when a
+		// Fire is false while a shot or a reload is still in progress. The button flag is cleared only when a
 		// shot actually fires, so a press made during the cooldown fires once Fire is true again.
 		if(GameControlScript.Fire_Btn == true && Fire == true)
 		{
@@ -75,6 +75,7 @@ public class FPS_Script : MonoBehaviour {
 				PistolMesh.GetComponent<Animation>().Play("Reload");
 				PistolMesh.GetComponent<AudioSource>().clip = reloadSnd;
 				PistolMesh.GetComponent<AudioSource>().Play();
+				Fire = false;
 				StartCoroutine(WaitForReload());
 			}
 		}
@@ -96,5 +97,6 @@ public class FPS_Script : MonoBehaviour {
 		// The magazine refills 1.5 s after the reload starts.
 		yield return new WaitForSeconds(1.5f);
 		ShootCount = 0;
+		Fire = true;
 	}
 }
