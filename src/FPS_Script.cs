@@ -37,8 +37,9 @@ public class FPS_Script : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// Fire is false while a shot or a reload is still in progress. The button flag is cleared only when a
-		// shot actually fires, so a press made during the cooldown fires once Fire is true again.
+		// Fire is false while a shot or a reload is still in progress. The button flag is cleared
+		// only when a shot actually fires, so a press made during the cooldown or the reload fires
+		// once Fire is true again.
 		if(GameControlScript.Fire_Btn == true && Fire == true)
 		{
 			if(ShootCount < BulletsInMag)

@@ -23,6 +23,9 @@ namespace UnityEngine {
 			foreach (Component c in from.components.Where (c => !(c is Transform))) {
 				Component k = (Component)c.MemberwiseClone ();
 				k.gameObject = copy;
+				if (k is MonoBehaviour) {
+					((MonoBehaviour)k).awoken = ((MonoBehaviour)k).started = false;
+				}
 				copy.components.Add (k);
 			}
 			copy.SetActive (from.activeSelf);
