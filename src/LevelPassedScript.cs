@@ -11,6 +11,8 @@ public class LevelPassedScript : MonoBehaviour {
 	public GameObject PassedPanel;
 	public GameObject Review_Panel;
 	int Dollars;
+	// True from a pass's start until its count is cleared, so that only one pass waits at a time.
+	bool Passing;
 	public Text Cash_Text;
 	public Text Pat_Text;
 
@@ -25,6 +27,10 @@ public class LevelPassedScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
+		if(Passing == true)
+		{
+			return;
+		}
 		// Required kills per task: 1 for task 1, 2 for task 3, and 3 for tasks 4 and 6–10. Tasks 2
 		// and 5 have no kill condition here.
 		if(MainMenuScript.Task == 1)
@@ -95,6 +101,7 @@ public class LevelPassedScript : MonoBehaviour {
 	}
 	IEnumerator WaitForGame()
 	{
+		Passing = true;
 		yield return new WaitForSeconds (2.0f);
 		// Freezes play behind the panel. GameControlScript.Awake restores timeScale.
 		Time.timeScale = 0.0f;
@@ -179,5 +186,6 @@ public class LevelPassedScript : MonoBehaviour {
 		}
 		// Clearing the count stops Update from matching the target again.
 		FPS_Script.DeadEnemy = 0;
+		Passing = false;
 	}
 }

@@ -193,7 +193,7 @@ public class JobTests {
 		Assert.False (On ("PassedPanel"));
 		Play ("wait 0.3");
 		Assert.True (On ("PassedPanel") && On ("Review_Panel") && Time.timeScale == 0);
-		Play ("wait 3");
+		Play ("wait 3", "call GameControlScript.Paused", "call GameControlScript.Resume", "wait 2.5");
 		Assert.Equal ((300, "$200"), (Saved ("Dollars"), Get<Text> ("Cash_Text").text));
 	}
 
