@@ -46,7 +46,7 @@ public class FPS_Script : MonoBehaviour {
 			{
 				ShootCount ++;
 				PistolMesh.GetComponent<Animation>().Play("Fire");
-				GameObject tempShell = Instantiate(BulletShell, ShellEjectPos.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(BulletShell, ShellEjectPos.transform.position, Quaternion.identity);
 				
 				PistolMesh.GetComponent<AudioSource>().clip = fireSnd;
 				PistolMesh.GetComponent<AudioSource>().Play();
@@ -61,11 +61,11 @@ public class FPS_Script : MonoBehaviour {
 				{
 					if(hit.transform.name == "Cube")
 					{
-						GameObject temp = Instantiate(BullectEffect, hit.point, Quaternion.identity) as GameObject;
+						Instantiate(BullectEffect, hit.point, Quaternion.identity);
 					}
 					if(hit.transform.name == "Enemy")
 					{
-						GameObject temp1 = Instantiate(BloodEffect, hit.point, Quaternion.identity) as GameObject;
+						Instantiate(BloodEffect, hit.point, Quaternion.identity);
 						hit.transform.gameObject.GetComponent<EnemyScript>().Enemy_Hits();
 					}
 				}
