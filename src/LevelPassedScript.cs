@@ -119,70 +119,70 @@ public class LevelPassedScript : MonoBehaviour {
 			Dollars = Dollars + 50;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$50";
-			Pat_Text.text = "1".ToString();
+			Pat_Text.text = "1";
 		}
 		else if(MainMenuScript.Task == 2)
 		{
 			Dollars = Dollars + 100;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$100";
-			Pat_Text.text = "1".ToString();
+			Pat_Text.text = "1";
 		}
 		else if(MainMenuScript.Task == 3)
 		{
 			Dollars = Dollars + 150;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$150";
-			Pat_Text.text = "2".ToString();
+			Pat_Text.text = "2";
 		}
 		else if(MainMenuScript.Task == 4)
 		{
 			Dollars = Dollars + 200;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$200";
-			Pat_Text.text = "1".ToString();
+			Pat_Text.text = "1";
 		}
 		else if(MainMenuScript.Task == 5)
 		{
 			Dollars = Dollars + 250;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$250";
-			Pat_Text.text = "1".ToString();
+			Pat_Text.text = "1";
 		}
 		else if(MainMenuScript.Task == 6)
 		{
 			Dollars = Dollars + 300;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$300";
-			Pat_Text.text = "2".ToString();
+			Pat_Text.text = "2";
 		}
 		else if(MainMenuScript.Task == 7)
 		{
 			Dollars = Dollars + 350;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$350";
-			Pat_Text.text = "1".ToString();
+			Pat_Text.text = "1";
 		}
 		else if(MainMenuScript.Task == 8)
 		{
 			Dollars = Dollars + 400;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$400";
-			Pat_Text.text = "1".ToString();
+			Pat_Text.text = "1";
 		}
 		else if(MainMenuScript.Task == 9)
 		{
 			Dollars = Dollars + 450;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$450";
-			Pat_Text.text = "1".ToString();
+			Pat_Text.text = "1";
 		}
 		else if(MainMenuScript.Task == 10)
 		{
 			Dollars = Dollars + 500;
 			PlayerPrefs.SetInt("Dollars",Dollars);
 			Cash_Text.text = "$500";
-			Pat_Text.text = "1".ToString();
+			Pat_Text.text = "1";
 		}
 		// Clearing the count stops Update from matching the target again.
 		FPS_Script.DeadEnemy = 0;
