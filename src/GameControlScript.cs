@@ -229,9 +229,7 @@ public class GameControlScript : MonoBehaviour {
 		// and played 3 gives 4; played 2 leaves 3.
 		if(PlayerPrefs.GetInt("Task") <= MainMenuScript.Task )
 		{
-			int a = PlayerPrefs.GetInt("Task");
-			a ++;
-			PlayerPrefs.SetInt("Task",a);
+			PlayerPrefs.SetInt("Task",PlayerPrefs.GetInt("Task") + 1);
 		}
 		
 		Application.LoadLevel("MainMenu");
