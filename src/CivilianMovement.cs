@@ -5,13 +5,13 @@ public class CivilianMovement : MonoBehaviour {
 
 	public GameObject Point1 ; 
 	Animator anim ;
-	bool check ;
+	bool Walking ;
 
 	// Use this for initialization
 	void Start () {
 
 		anim = gameObject.GetComponent<Animator> ();
-		check = false;
+		Walking = false;
 
 		StartCoroutine (waitforFaheem ());
 	
@@ -19,7 +19,7 @@ public class CivilianMovement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (check == true) {
+		if (Walking == true) {
 			// The civilian moves at 3.5 units per second toward Point1. Only z is checked, and
 			// MoveTowards lands exactly on the target, so the equality can hold.
 			transform.position = Vector3.MoveTowards (transform.position, Point1.transform.position, 3.5f * Time.deltaTime);
@@ -35,7 +35,7 @@ public class CivilianMovement : MonoBehaviour {
 	{
 		// Walking starts five seconds after Start.
 		yield return new WaitForSeconds (5f);
-		check =true;
+		Walking =true;
 		
 	}
 }

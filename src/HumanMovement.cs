@@ -9,20 +9,20 @@ public class HumanMovement : MonoBehaviour {
 	public float MovingSpeed;
 	bool CollisionCheck;
 	public GameObject DeadPerson;
-	bool check;
+	bool Walking;
 
 	// Use this for initialization
 	void Start ()
 	{
 		CollisionCheck = false;
-		check = false;
+		Walking = false;
 		StartCoroutine(waitforJalvivio());
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		if(CollisionCheck == false && check == true)
+		if(CollisionCheck == false && Walking == true)
 		{
 			transform.Translate(Vector3.forward * MovingSpeed *  Time.deltaTime);
 		}
@@ -40,6 +40,6 @@ public class HumanMovement : MonoBehaviour {
 	IEnumerator waitforJalvivio()
 	{
 		yield return new WaitForSeconds (5.0f);
-		check = true;
+		Walking = true;
 	}
 }
